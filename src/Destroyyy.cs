@@ -1,0 +1,19 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Removes its own object three scaled seconds after Start.
+/// </summary>
+public class Destroyyy : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+        StartCoroutine(Example());
+	}
+	
+    IEnumerator Example()
+    {
+        yield return new WaitForSeconds(3);
+        Destroy(this.gameObject);
+    }
+}
