@@ -34,7 +34,7 @@ public static class Program
             for (int i = 0; i < Math.Round(s / Frame); i++) Time.Frame(Frame);
         else
         {
-            Console.WriteLine("unknown command, skipped: " + line);
+            Console.WriteLine("skipped: " + line);
             return;
         }
         Console.WriteLine($"score {ScoreManager.score}, time scale {Time.timeScale:0.0#}:"
@@ -52,32 +52,28 @@ public static class Program
         var camera = new GameObject("camera");
         camera.transform.position = new Vector3(0, 0, -10);
         camera.AddComponent<Camera>();
+        camera.AddComponent<TouchInput>();
 
         var player = Body("player", new Vector3(1.5f, 0, 0), new Vector3(4, 0.2f, 1), auto ? "auto" : "hancur");
-        player.AddComponent<AudioSource>();
         player.AddComponent<PlayerMovement>().speed = 1;
         MonoBehaviour over = auto ? player.AddComponent<Auto>() : player.AddComponent<BoxOver>();
         foreach (var (name, g) in ui) over.GetType().GetField(name).SetValue(over, g);
         for (int lane = 0; lane < 4; lane++)
-        {
-            var note = Body("note", new Vector3(lane, 2 + 2 * lane, 0), new Vector3(1, 1, 1), auto ? "Untagged" : "note");
-            note.AddComponent<AudioSource>();
-            note.AddComponent<FixNote>().epek = effect;
-        }
-        Body("tempo", new Vector3(1.5f, 10, 0), new Vector3(4, 0.2f, 1), "Tempo");
+            Body("note", new Vector3(lane, 2 + 2 * lane, 0), new Vector3(1, 1, 1), auto ? "Untagged" : "note").AddComponent<FixNote>().epek = effect;
+        Body("tempo", new Vector3(1.5f, 10, 0), new Vector3(4, 0.2f, 1), "Tempo", sound: false);
 
         var background = Body("background", new Vector3(1.5f, 5, 1), new Vector3(4, 40, 0), "pause");
-        background.AddComponent<AudioSource>();
         Add<BackGround>(background, b => { b.prefab = effect; b.Box = ui["box"]; b.GameOver = ui["GameOver"]; });
         Add<Lerp>(background, l => { l.pindah = background; l.jarak = 10; l.lerpTime = 20; });
         Add<Balik>(background, b => { b.pindah = background; b.jarak = 2; b.lerpTime = 1; b.enabled = false; });
     }
 
-    static GameObject Body(string name, Vector3 position, Vector3 size, string tag)
+    static GameObject Body(string name, Vector3 position, Vector3 size, string tag, bool sound = true)
     {
         var g = new GameObject(name) { tag = tag };
         g.transform.position = position;
         g.AddComponent<BoxCollider>().size = size;
+        if (sound) g.AddComponent<AudioSource>();
         return g;
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Scrolls its target down by jarak over lerpTime while playing, as Balik moves it back up.
+// Scrolls the background down while playing, as Balik moves it back up.
 public class Lerp : MonoBehaviour {
     public GameObject pindah;
     private Vector3 starPos;

@@ -15,7 +15,7 @@ public class GameTests
         ScoreManager.score = Auto.count = BoxOver.count = 0;
     }
 
-    // Loads the level if one is named, runs the commands and returns the scene printed after the last.
+    // Runs the commands; returns the last scene printed.
     string Play(string level, params string[] commands)
     {
         if (level != null) Program.Load(level);
@@ -69,5 +69,19 @@ public class GameTests
         GameObject.all.First(g => g.name == "note").tag = "note";
         Assert.Contains("GameOver@0.00", Play(null, "wait 1.5"));
         Assert.DoesNotContain("sound: player", output.ToString());
+    }
+
+    [Fact]
+    public void TappedNotesScoreAndThePlayerPassesThemToTheMarker()
+    {
+        Time.timeScale = 1;
+        var scene = Play("BoxOver", "tap 0 2");
+        Assert.Contains("sound: note", output.ToString());
+        Assert.StartsWith("score 1, time scale 1.0: camera@0.00 player@0.04 note@2.00", scene);
+        Assert.EndsWith("effect(Clone)@2.00", scene);
+        Assert.Contains(": camera@0.00 player@3.04 note@4.00", Play(null, "wait 3"));
+        Assert.Contains(": star1@0.00 boox@0.00 camera", Play(null, "tap 1 4", "tap 2 6", "tap 3 8", "wait 7"));
+        Assert.StartsWith("score 4, time scale 1.2: camera@0.00 player@0.43 note@2.00", Play(null, "wait 3"));
+        Assert.Equal(1, BoxOver.count);
     }
 }

@@ -51,14 +51,14 @@ public class Object
 
 public class GameObject : Object
 {
-    public static readonly List<GameObject> all = new(); // Host: the scene, in the order it was made
+    public static readonly List<GameObject> all = new(); // Host: the scene
     internal readonly List<Component> components = new();
     internal bool alive => all.Contains(this);
     public string name, tag = "Untagged";
     public readonly Transform transform;
     public bool activeSelf { get; private set; } = true;
 
-    // Host: a prefab is kept out of the scene, only its copies run.
+    // Host: a prefab stays out of the scene.
     public GameObject(string name, bool prefab = false)
     {
         this.name = name;
@@ -101,7 +101,7 @@ public class BoxCollider : Collider
     internal bool Overlaps(BoxCollider o) =>
         Enumerable.Range(0, 3).All(i => Math.Abs(transform.position[i] - o.transform.position[i]) < (size[i] + o.size[i]) / 2);
 
-    // How far the ray runs before it enters this box; null where it misses.
+    // Distance along the ray to this box; null on a miss.
     internal float? Hit(Ray ray)
     {
         Vector3 p = transform.position, o = ray.origin;
@@ -148,7 +148,7 @@ public class MonoBehaviour : Behaviour
         else running.Remove(c);
     }
 
-    // A message: the script's own method of that name, private or not.
+    // A message: the script's method of that name.
     internal void Call(string message, object[] args)
     {
         var f = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
