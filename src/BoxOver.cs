@@ -35,8 +35,7 @@ public class BoxOver : MonoBehaviour {
 
     void bntnganim()
     {
-        // Exact matches only: once count passes 3, no star is shown.
-        if (count == 3)
+        if (count >= 3)
         {
             star4.SetActive(true);
         }else

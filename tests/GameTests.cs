@@ -84,4 +84,13 @@ public class GameTests
         Assert.StartsWith("score 4, time scale 1.2: camera@0.00 player@0.43 note@2.00", Play(null, "wait 3"));
         Assert.Equal(1, BoxOver.count);
     }
+
+    [Fact]
+    public void StarFourShowsFromTheFourthMarkerOn()
+    {
+        Auto.count = 3;
+        Assert.Contains("star4@", Play("Auto", "wait 9"));
+        BoxOver.count = 4;
+        Assert.Contains("star4@", Play("BoxOver", "tap 0 2", "tap 1 4", "tap 2 6", "tap 3 8", "wait 9"));
+    }
 }
