@@ -120,8 +120,8 @@ public static class Physics
 {
     public static bool Raycast(Ray ray, out RaycastHit hit)
     {
-        var b = GameObject.Live<BoxCollider>().Where(b => b.Hit(ray) != null).MinBy(b => b.Hit(ray));
-        hit = new RaycastHit { point = ray.origin + new Vector3(0, 0, b?.Hit(ray) ?? 0), transform = b?.transform };
+        var (b, t) = GameObject.Live<BoxCollider>().Select(b => (b, t: b.Hit(ray))).Where(h => h.t != null).MinBy(h => h.t);
+        hit = new RaycastHit { point = ray.origin + new Vector3(0, 0, t ?? 0), transform = b?.transform };
         return b != null;
     }
 }
