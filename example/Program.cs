@@ -21,7 +21,6 @@ public static class Program
         Application.LoadLevel(level == "Auto" ? 1 : 0);
     }
 
-    // `tap X Y` holds the mouse down there for one frame; `wait S` runs S seconds of frames.
     public static void Run(string line)
     {
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -41,7 +40,6 @@ public static class Program
             + string.Concat(GameObject.all.Where(g => g.activeSelf).Select(g => $" {g.name}@{g.transform.position.y:0.00}")));
     }
 
-    // Level 0 is BoxOver (you tap), level 1 Auto (autoplay). x is the lane, y is up.
     static void Build(int level)
     {
         bool auto = level == 1;

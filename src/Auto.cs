@@ -81,6 +81,7 @@ public class Auto : MonoBehaviour {
     {
         // Scaled time: at timeScale 1.3 this waits about 2.3 real seconds.
         yield return new WaitForSeconds(3);
+        if (GameOver.activeSelf) yield break;
     
         // timeScale keeps its value across the reload, so each marker adds 0.3: 1.0, 1.3, 1.6.
         Time.timeScale += (0.3f);

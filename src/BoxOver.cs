@@ -98,6 +98,7 @@ public class BoxOver : MonoBehaviour {
     {
         // Scaled time, so the wait shortens as timeScale rises.
         yield return new WaitForSeconds(3);
+        if (GameOver.activeSelf) yield break;
 
         // Each marker adds 0.2 (1.0, 1.2, 1.4); a missed note sets it back to 1.
         Time.timeScale += (0.2f);

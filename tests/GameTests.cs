@@ -15,7 +15,6 @@ public class GameTests
         ScoreManager.score = Auto.count = BoxOver.count = 0;
     }
 
-    // Runs the commands; returns the last scene printed.
     string Play(string level, params string[] commands)
     {
         if (level != null) Program.Load(level);
@@ -59,6 +58,7 @@ public class GameTests
         Assert.StartsWith("score 4, time scale 1.0: star1@0.00 boox@0.00 ", scene);
         scene = Play(null, "wait 3");
         Assert.StartsWith("score 4, time scale 1.3: camera@0.00 player@0.26 ", scene);
+        Assert.Contains("GameOver@", Play(null, "wait 8", "tap 3 2", "wait 3"));
         Assert.Equal(1, Auto.count);
     }
 
@@ -82,6 +82,7 @@ public class GameTests
         Assert.Contains(": camera@0.00 player@3.04 note@4.00", Play(null, "wait 3"));
         Assert.Contains(": star1@0.00 boox@0.00 camera", Play(null, "tap 1 4", "tap 2 6", "tap 3 8", "wait 7"));
         Assert.StartsWith("score 4, time scale 1.2: camera@0.00 player@0.43 note@2.00", Play(null, "wait 3"));
+        Assert.Contains("GameOver@", Play(null, "tap 0 2", "tap 1 4", "tap 2 6", "tap 3 8", "wait 8", "tap 3 2", "wait 3"));
         Assert.Equal(1, BoxOver.count);
     }
 

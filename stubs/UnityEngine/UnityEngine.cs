@@ -10,7 +10,7 @@ namespace UnityEngine;
 public enum KeyCode { Mouse0 }
 public enum SendMessageOptions { DontRequireReceiver }
 public struct Quaternion { public static Quaternion identity; }
-public struct Ray { public Vector3 origin; } // runs along +z
+public struct Ray { public Vector3 origin; }
 public struct RaycastHit { public Vector3 point; public Transform transform; }
 
 public struct Vector3
@@ -148,7 +148,6 @@ public class MonoBehaviour : Behaviour
         else running.Remove(c);
     }
 
-    // A message: the script's method of that name.
     internal void Call(string message, object[] args)
     {
         var f = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
