@@ -40,7 +40,7 @@ public class BackGround : MonoBehaviour {
         // held.
         if (Physics.Raycast(ray, out hit)){
             if(Input.GetKey(KeyCode.Mouse0)){
-        GameObject asix = Instantiate(prefab,new Vector3( hit.point.x,hit.point.y +0, hit.point.z),Quaternion.identity) as GameObject;
+                Instantiate(prefab, hit.point, Quaternion.identity);
             }
         }
 
