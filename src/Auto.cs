@@ -84,7 +84,7 @@ public class Auto : MonoBehaviour {
         if (GameOver.activeSelf) yield break;
     
         // timeScale keeps its value across the reload, so each marker adds 0.3: 1.0, 1.3, 1.6.
-        Time.timeScale += (0.3f);
+        Time.timeScale += 0.3f;
         Application.LoadLevel(Application.loadedLevel);
         count++;
        

@@ -52,10 +52,7 @@ public class BoxOver : MonoBehaviour {
                 if (count == 0)
                 {
                     star1.SetActive(true);
-                }else
-                    if (count > 3)
-                    {
-                    }
+                }
     }
 
     void OnTriggerEnter(Collider other)
@@ -101,7 +98,7 @@ public class BoxOver : MonoBehaviour {
         if (GameOver.activeSelf) yield break;
 
         // Each marker adds 0.2 (1.0, 1.2, 1.4); a missed note sets it back to 1.
-        Time.timeScale += (0.2f);
+        Time.timeScale += 0.2f;
         Application.LoadLevel(Application.loadedLevel);
         count++;
 
