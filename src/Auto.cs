@@ -13,7 +13,7 @@ public class Auto : MonoBehaviour {
     public GameObject GameOver;
 
     /// <summary>
-    /// Static so the value survives the scene reload in Example; it counts how many tempo markers
+    /// Static so the value survives the scene reload in SpeedUp; it counts how many tempo markers
     /// were passed, which picks the star.
     /// </summary>
     public static int count;
@@ -71,13 +71,13 @@ public class Auto : MonoBehaviour {
         if (other.tag =="Tempo")
         {
             boox.SetActive(true);
-            StartCoroutine(Example());
+            StartCoroutine(SpeedUp());
             bntnganim();
 
         }
     }
 
-    IEnumerator Example()
+    IEnumerator SpeedUp()
     {
         // Scaled time: at timeScale 1.3 this waits about 2.3 real seconds.
         yield return new WaitForSeconds(3);

@@ -84,14 +84,14 @@ public class BoxOver : MonoBehaviour {
         if (other.tag == "Tempo")
         {
             boox.SetActive(true);
-            StartCoroutine(Example());
+            StartCoroutine(SpeedUp());
             bntnganim();
         }
     }
 
 
 
-    IEnumerator Example()
+    IEnumerator SpeedUp()
     {
         // Scaled time, so the wait shortens as timeScale rises.
         yield return new WaitForSeconds(3);

@@ -8,10 +8,10 @@ public class Destroyyy : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        StartCoroutine(Example());
+        StartCoroutine(DestroyLater());
 	}
 	
-    IEnumerator Example()
+    IEnumerator DestroyLater()
     {
         yield return new WaitForSeconds(3);
         Destroy(this.gameObject);

@@ -31,13 +31,13 @@ public class FixNote : MonoBehaviour {
         // Disabled first, so the note can't be hit again during the three seconds before it is
         // destroyed.
         bxc.enabled = false;
-        StartCoroutine(Example());
+        StartCoroutine(DestroyLater());
         ScoreManager.AddPoints(scoreToAdds);
         Instantiate(epek, transform.position, transform.rotation);
 
     }
 
-    IEnumerator Example()
+    IEnumerator DestroyLater()
     {
         yield return new WaitForSeconds(3);
         Destroy(this.gameObject);
