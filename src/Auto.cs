@@ -27,7 +27,7 @@ public class Auto : MonoBehaviour {
 	    
 	}
 
-    void bntnganim()
+    void showStar()
     {
         // First marker shows star1 (count 0), then star2 and star3; from the fourth on, star4.
         if (count >= 3) {
@@ -72,7 +72,7 @@ public class Auto : MonoBehaviour {
         {
             boox.SetActive(true);
             StartCoroutine(SpeedUp());
-            bntnganim();
+            showStar();
 
         }
     }

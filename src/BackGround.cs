@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class BackGround : MonoBehaviour {
-    private Lerp lerep;
-    private Balik blk;
+    private Lerp lerp;
+    private Balik balik;
 
     private Ray ray;
     private RaycastHit hit;
@@ -15,8 +15,8 @@ public class BackGround : MonoBehaviour {
     // Use this for initialization
     void Start () {
         notePiano = GetComponent <AudioSource>();
-        lerep = GetComponent<Lerp>();
-        blk = GetComponent<Balik>();
+        lerp = GetComponent<Lerp>();
+        balik = GetComponent<Balik>();
 	}
 	
 	// Update is called once per frame
@@ -33,7 +33,7 @@ public class BackGround : MonoBehaviour {
         notePiano.Play();
         GameOver.SetActive(true);
         boxaktif();
-        lerep.enabled = false;
+        lerp.enabled = false;
         Time.timeScale = 1;
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         // The effect only spawns where the cursor ray hits a collider while the left button is
@@ -60,12 +60,12 @@ public class BackGround : MonoBehaviour {
     }
 
     public void lerpmati(){
-        lerep.enabled = false;
+        lerp.enabled = false;
     }
     /// <summary>
     /// Enabling Balik starts moving its target upward.
     /// </summary>
     public void lerpbalik(){
-        blk.enabled = true;
+        balik.enabled = true;
     }
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 public class Balik : MonoBehaviour {
 
     public GameObject pindah;
-    private Vector3 starPos;
-    private Vector3 endos;
+    private Vector3 startPos;
+    private Vector3 endPos;
 
     public float jarak;
 
@@ -16,8 +16,8 @@ public class Balik : MonoBehaviour {
 	// Use this for initialization
 	void Start () {   
 		// Start and end are taken once; the end is jarak units above the start.
-		starPos = pindah.transform.position;
-        endos = pindah.transform.position + Vector3.up * jarak;
+		startPos = pindah.transform.position;
+        endPos = pindah.transform.position + Vector3.up * jarak;
 	}
 
 
@@ -37,7 +37,7 @@ public class Balik : MonoBehaviour {
         }
    
         float perc = currentTime/lerpTime;
-		pindah.transform.position = Vector3.Lerp(starPos,endos,perc);
+		pindah.transform.position = Vector3.Lerp(startPos,endPos,perc);
 
 	}
 }

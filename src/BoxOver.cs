@@ -5,7 +5,7 @@ using System.Collections;
 /// Same flow as Auto, but it plays a sound on a missed note and speeds up by 0.2.
 /// </summary>
 public class BoxOver : MonoBehaviour {
-    private AudioSource asou;
+    private AudioSource audioSource;
     public GameObject star1;
     public GameObject star2;
     public GameObject star3;
@@ -22,7 +22,7 @@ public class BoxOver : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        asou = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         pmov = GetComponent<PlayerMovement>();
     }
 
@@ -33,7 +33,7 @@ public class BoxOver : MonoBehaviour {
 
     }
 
-    void bntnganim()
+    void showStar()
     {
         if (count >= 3)
         {
@@ -60,7 +60,7 @@ public class BoxOver : MonoBehaviour {
 
         if (other.tag == "note")
         {
-            asou.Play();
+            audioSource.Play();
             pmov.hasil();
 
             box.SetActive(true);
@@ -85,7 +85,7 @@ public class BoxOver : MonoBehaviour {
         {
             boox.SetActive(true);
             StartCoroutine(SpeedUp());
-            bntnganim();
+            showStar();
         }
     }
 

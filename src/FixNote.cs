@@ -4,19 +4,19 @@ using System.Collections;
 public class FixNote : MonoBehaviour {
     private AudioSource notePiano;
 
-    private BoxCollider bxc;
+    private BoxCollider boxCollider;
 
     public GameObject epek;
     /// <summary>
     /// Each hit, tapped or auto, adds one point.
     /// </summary>
-    private int scoreToAdds = 1;
+    private int scoreToAdd = 1;
 
     // Use this for initialization
     void Start()
     {
         notePiano = GetComponent<AudioSource>();
-        bxc = GetComponent<BoxCollider>();
+        boxCollider = GetComponent<BoxCollider>();
     }
 
 
@@ -30,9 +30,9 @@ public class FixNote : MonoBehaviour {
         notePiano.Play();
         // Disabled first, so the note can't be hit again during the three seconds before it is
         // destroyed.
-        bxc.enabled = false;
+        boxCollider.enabled = false;
         StartCoroutine(DestroyLater());
-        ScoreManager.AddPoints(scoreToAdds);
+        ScoreManager.AddPoints(scoreToAdd);
         Instantiate(epek, transform.position, transform.rotation);
 
     }
@@ -50,7 +50,7 @@ public class FixNote : MonoBehaviour {
         if (other.tag == "auto")
         {
             notePiano.Play();
-            ScoreManager.AddPoints(scoreToAdds);
+            ScoreManager.AddPoints(scoreToAdd);
             Instantiate(epek, transform.position, transform.rotation);
         }
     }
